@@ -62,4 +62,27 @@ public class ArenaTests
         Host.Run(0.5f);
         Assert.InRange(distance - Vector3.Distance(rockets[0].transform.position, Tank(2).transform.position), 9f, 10.1f);
     }
+
+    [Fact]
+    public void J14_TheArenaPlaysRoundsUntilAThirdWinShowsTheTranslatedWinnerAndResetsTheCounts()
+    {
+        Game.New();
+        PlayerPrefs.SetInt("Language", 2);
+        Global.player_1_tank_ID = 2;
+        Game.Load(1);
+        VictoryCounter counter = null;
+        for (int frame = 0; frame < 50 * 600 && !(counter && counter.winnerPrefab.activeSelf); frame++)
+        {
+            Arena.Frame();
+            counter = GameObject.Find("VictoryCounter_Canvas").GetComponent<VictoryCounter>();
+        }
+
+        Assert.True(counter.winnerPrefab.activeSelf);
+        string winner = counter.winner_red_text_AR[0].text + counter.winner_blue_text_AR[0].text;
+        Assert.Contains(winner, new[] { "Spieler 1 hat gewonnen!", "Spieler 2 hat gewonnen!" });
+        Assert.Equal("3", (winner.Contains("1") ? counter.player_1_red_text_AR : counter.player_2_blue_text_AR)[0].text);
+        Assert.Equal(0, Global.player_1_victory_count + Global.player_2_victory_count);
+        Host.Run(5.1f);
+        Assert.False(GameObject.Find("VictoryCounter_Canvas").GetComponent<VictoryCounter>().winnerPrefab.activeSelf);
+    }
 }
