@@ -41,6 +41,7 @@ public class Ammo_obj : MonoBehaviour {
         takeSound.Play();
         if (weapon_ID == 1)
         {
+            _TankPlayer.rocketsAmmo_count += number_of_ammo;
         }
         // The pickup is hidden by turning off its collider and mesh rather than being destroyed.
         ammo_prefab_collider.enabled = false;

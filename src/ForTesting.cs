@@ -113,16 +113,16 @@ public class ForTesting : MonoBehaviour
 		if (consoleInputField.text == "lang 0") {
 			// Each command is matched by exact, case-sensitive text. Text that matches nothing
 			// does nothing.
-			PlayerPrefs.SetString("Language", "English");// "English"
-			print("Язык изменёт на " + PlayerPrefs.GetString("Language"));
+			PlayerPrefs.SetInt("Language", 0);// "English"
+			print("Язык изменёт на " + PlayerPrefs.GetInt("Language"));
 		}
 		if (consoleInputField.text == "lang 1") {
-			PlayerPrefs.SetString("Language", "Russian");// "Russian"
-			print("Язык изменёт на " + PlayerPrefs.GetString("Language"));
+			PlayerPrefs.SetInt("Language", 1);// "Russian"
+			print("Язык изменёт на " + PlayerPrefs.GetInt("Language"));
 		}
 		if (consoleInputField.text == "lang 2") {
-			PlayerPrefs.SetString("Language", "German");
-			print("Язык изменёт на " + PlayerPrefs.GetString("Language"));
+			PlayerPrefs.SetInt("Language", 2);
+			print("Язык изменёт на " + PlayerPrefs.GetInt("Language"));
 		}
 
 		// ВЫБРАТЬ СЛОЖНОСТЬ

@@ -42,6 +42,8 @@ public class Hint_on_collision : MonoBehaviour
 	public void UpText_ON(string up_RU, string up_EN, int text_time)
 	{
 		up_text_prefab.SetActive(true);
+		up_text_RU.text = up_RU;
+		up_text_EN.text = up_EN;
 		// Cancelling first restarts the countdown instead of stacking several hide calls.
 		CancelInvoke("Up_text_OFF");
 		Invoke("Up_text_OFF", text_time);

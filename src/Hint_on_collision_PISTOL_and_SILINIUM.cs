@@ -17,10 +17,18 @@ public class Hint_on_collision_PISTOL_and_SILINIUM : MonoBehaviour
 
     void OnCollisionEnter()
     {
+		if (PlayerPrefs.GetInt(PP_key_name) != 1) {
+			up_text_prefab.GetComponent<AudioSource>().Play();
+		} else {
+			gameObject.SetActive(false);
+		}
     }
 	
 	void OnCollisionStay()
 	{
+		if (PlayerPrefs.GetInt(PP_key_name) != 1) {
+			UpText_ON (text_RU, text_EN, textTime);
+		}
     }
 
 	/// <summary>
@@ -30,6 +38,8 @@ public class Hint_on_collision_PISTOL_and_SILINIUM : MonoBehaviour
 	public void UpText_ON(string up_RU, string up_EN, int text_time)
 	{
 		up_text_prefab.SetActive(true);
+		up_text_RU.text = up_RU;
+		up_text_EN.text = up_EN;
 		CancelInvoke("Up_text_OFF");
 		Invoke("Up_text_OFF", text_time);
 	}

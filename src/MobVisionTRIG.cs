@@ -35,8 +35,7 @@ public class MobVisionTRIG : MonoBehaviour
 		}
 
 
-		// A blocked line after sighting starts the loss timer, but the timer here only counts and
-		// resets.
+		// A blocked line after sighting starts the loss timer; when it runs out the player is lost.
 		if(SEES && Physics.Linecast(_Mob_AI.visionPoint.transform.position,target.position,~_Mob_AI.visionTrig_LayerMask))
 		{
 			LOST = true;
@@ -71,6 +70,7 @@ public class MobVisionTRIG : MonoBehaviour
 			{
 				targetLoss_TIMER = 0f;
 				targetLossCounter_ON = false;
+				_Mob_AI.PLAYER_IS_LOST();
 			}
 		}
 	}

@@ -16,8 +16,8 @@ public class Pictures_change_5 : MonoBehaviour
 
 	
 	/// <summary>
-	/// Cycles through frames 0 to 4; textures must hold five entries, and frames 3 and 4 both
-	/// depend on entry 3 being set.
+	/// Cycles through frames 0 to 4; textures must hold five entries, and frames 3 and 4 are shown
+	/// only when their entries are set.
 	/// </summary>
 	IEnumerator COR()
 	{
@@ -38,7 +38,7 @@ public class Pictures_change_5 : MonoBehaviour
 			rend.material.mainTexture = textures[3];
 		}
 
-		if(textures[3])
+		if(textures[4])
 		{
 			yield return new WaitForSeconds(change_time);
 			rend.material.mainTexture = textures[4];

@@ -35,6 +35,13 @@ static class Game
         Load(1);
     }
 
+    public static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null)
+    {
+        var go = new GameObject(name) { tag = tag };
+        if (parent) go.transform.parent = parent.transform;
+        return go;
+    }
+
     public static T One<T>() where T : Object => Object.FindObjectsOfType<T>().Single();
     public static T Part<T>(string root, string path) => GameObject.Find(root).transform.Find(path).GetComponent<T>();
     public static T Field<T>(object script, string name) =>

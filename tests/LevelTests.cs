@@ -6,12 +6,7 @@ using Object = UnityEngine.Object;
 
 public class LevelTests
 {
-    static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null)
-    {
-        var go = new GameObject(name) { tag = tag };
-        if (parent) go.transform.parent = parent.transform;
-        return go;
-    }
+    static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null) => Game.Obj(name, tag, parent);
 
     // A first-person level: the player, a mob that belches at it, and the death trigger.
     static void MobLevel()
