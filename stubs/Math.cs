@@ -108,7 +108,7 @@ namespace UnityEngine
             return From(SN.Quaternion.Normalize(SN.Quaternion.CreateFromRotationMatrix(m)));
         }
 
-        public static float Angle(Quaternion a, Quaternion b)
+        internal static float Angle(Quaternion a, Quaternion b)
         {
             float dot = Math.Min(Math.Abs(SN.Quaternion.Dot(a.N, b.N)), 1f);
             return 2f * MathF.Acos(dot) / Rad;

@@ -43,8 +43,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         // A RectTransform among the types stands in for the Transform, as on a UI object.
         public GameObject(string name, params Type[] types)
         {

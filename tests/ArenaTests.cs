@@ -304,4 +304,28 @@ public class ArenaTests
         Assert.True(sound.isPlaying);
         Assert.False(pickup.GetComponent<Collider>().enabled || ammo.ammo_mesh.activeSelf);
     }
+
+    [Fact]
+    public void RocketsWeapon_FiresOneRocketPerPointForOneAndTwoPoints()
+    {
+        foreach (int tank in new[] { 0, 1 })
+        {
+            Game.Arena(tank, 3);
+            Host.Frame();
+            Tank(1).GetComponentInChildren<RocketsWeapon>().gameObject.SendMessage("RocketsShoot");
+            Assert.Equal(tank + 1, Object.FindObjectsOfType<Rocket>().Length);
+        }
+    }
+
+    [Fact]
+    public void GlobalLoad_SceneOneStartsAtFullHPAndOtherScenesLoadTheSavedHP()
+    {
+        Game.New();
+        PlayerPrefs.SetInt("player_HP", 40);
+        Game.Load(0);
+        Global.Load();
+        Assert.Equal(40, Global._player_HP);
+        Game.Load(1);
+        Assert.Equal(100, Global._player_HP);
+    }
 }
