@@ -7,6 +7,17 @@ public class ArenaTests
 {
     static GameObject Tank(int player) => GameObject.FindWithTag("Player_" + player);
 
+    static DestructibleObj Prop(string tag)
+    {
+        GameObject prop = Game.Obj("box", tag);
+        prop.AddComponent<MeshCollider>();
+        DestructibleObj destructible = prop.AddComponent<DestructibleObj>();
+        destructible.whole_obj = Game.Obj("whole", parent: prop);
+        destructible.parts_PREFAB = Game.Obj("parts", parent: prop);
+        destructible.parts_PREFAB.SetActive(false);
+        return destructible;
+    }
+
     [Fact]
     public void J08_TheAxesDriveTheTankAndAHitPushesItUntilThePushFades()
     {
@@ -111,12 +122,8 @@ public class ArenaTests
     public void J10_ARocketHitsTanksBreaksPropsAndPushesBodiesTheElectroTriggerSetsItOffBlastWavesPush()
     {
         Game.Arena();
-        GameObject prop = Game.Obj("box", "DestructibleObj"), whole = Game.Obj("whole", parent: prop), parts = Game.Obj("parts", parent: prop);
-        prop.AddComponent<MeshCollider>();
-        DestructibleObj destructible = prop.AddComponent<DestructibleObj>();
-        destructible.whole_obj = whole;
-        destructible.parts_PREFAB = parts;
-        parts.SetActive(false);
+        DestructibleObj destructible = Prop("DestructibleObj");
+        GameObject prop = destructible.gameObject, whole = destructible.whole_obj, parts = destructible.parts_PREFAB;
         Rigidbody body = Game.Obj("crate").AddComponent<Rigidbody>(), ball = Game.Obj("ball", "Ball").AddComponent<Rigidbody>();
         body.transform.position = ball.transform.position = new Vector3(0, 0, 5);
         body.gameObject.AddComponent<Collider>();
@@ -270,12 +277,8 @@ public class ArenaTests
     public void J16_APropBreaksWhenATankDrivesIntoIt()
     {
         Game.Arena();
-        GameObject prop = Game.Obj("box"), whole = Game.Obj("whole", parent: prop), parts = Game.Obj("parts", parent: prop);
-        prop.AddComponent<MeshCollider>();
-        DestructibleObj destructible = prop.AddComponent<DestructibleObj>();
-        destructible.whole_obj = whole;
-        destructible.parts_PREFAB = parts;
-        parts.SetActive(false);
+        DestructibleObj destructible = Prop("Untagged");
+        GameObject prop = destructible.gameObject, whole = destructible.whole_obj, parts = destructible.parts_PREFAB;
         Host.Frame();
         prop.SendMessage("OnCollisionEnter", new Collision(Game.Obj("wall").AddComponent<Collider>()));
         Assert.True(whole.activeSelf);
