@@ -46,6 +46,7 @@ public class MenuTests
         Assert.Equal("25", Game.Part<Text>(Menu, "Options_prefabs/soundHandleText").text);
         Assert.Equal(0.25f, AudioListener.volume);
     }
+
     static StartMenu menu;
     static GameObject Part(string path) => GameObject.Find(Menu).transform.Find(path).gameObject;
 
