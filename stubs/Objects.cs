@@ -31,8 +31,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) =>
             ((target as Component)?.gameObject ?? (GameObject)target).transform.root.gameObject.kept = true;
 
-        public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.SceneObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Active<T>().ToArray();
     }
 
     public sealed class GameObject : Object
