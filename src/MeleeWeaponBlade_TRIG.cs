@@ -17,7 +17,7 @@ public class MeleeWeaponBlade_TRIG : MonoBehaviour {
     
     void OnTriggerEnter(Collider _collider)
     {
-        if (_collider.gameObject.tag == "Player" && _collider.gameObject.name != transform.root.gameObject.name) //если кто-то зашел в триггер и этот кто-то не родитель
+        if ((_collider.gameObject.tag == "Player_1" || _collider.gameObject.tag == "Player_2") && _collider.gameObject.name != transform.root.gameObject.name) //если кто-то зашел в триггер и этот кто-то не родитель
 		{
             if (_collider.gameObject.GetComponent<TankPlayer>())
             {
@@ -27,7 +27,7 @@ public class MeleeWeaponBlade_TRIG : MonoBehaviour {
                 _collider.gameObject.GetComponent<TankPhisController>().otherDirection = vector * _force;
                 _collider.gameObject.GetComponent<TankPlayer>().HIT(damage);
             }
-            // Sound and sparks play for any matching Player collider, even one without a
+            // Sound and sparks play for any matching tank collider, even one without a
             // TankPlayer.
             hitSound.Play();
             hitSparks.Emit(hitSparksCount);

@@ -31,9 +31,9 @@ public class MeleeWeapon_ON_TRIG : MonoBehaviour {
 
     void OnTriggerEnter (Collider _collider)
     {
-        // Only colliders tagged Player whose object name differs from this tank's root name count,
+        // Only colliders tagged Player_1 or Player_2 whose object name differs from this tank's root name count,
         // so the tank's own colliders are ignored.
-        if (_collider.gameObject.tag == "Player" && _collider.gameObject.name != transform.root.gameObject.name)
+        if ((_collider.gameObject.tag == "Player_1" || _collider.gameObject.tag == "Player_2") && _collider.gameObject.name != transform.root.gameObject.name)
         {
             bladeAnimator.SetTrigger("Blade_ON");
             _TankPlayer.melee_attack_ON = true;
@@ -47,7 +47,7 @@ public class MeleeWeapon_ON_TRIG : MonoBehaviour {
     }
     void OnTriggerExit(Collider _collider)
     {
-        if (_collider.gameObject.tag == "Player" && _collider.gameObject.name != transform.root.gameObject.name)
+        if ((_collider.gameObject.tag == "Player_1" || _collider.gameObject.tag == "Player_2") && _collider.gameObject.name != transform.root.gameObject.name)
         {
             bladeAnimator.SetTrigger("Blade_OFF");
             _TankPlayer.melee_attack_ON = false;

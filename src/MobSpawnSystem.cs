@@ -104,6 +104,7 @@ public class MobSpawnSystem : MonoBehaviour
 	void SPAWN()
 	{
 		points_mobs_quantity_AR = new int[4];
+		mobsCounter = 0;
 
 		foreach(MobSpawnSystem_TRIG current_SpawnPoint in _MobSpawnSystem_TRIG_AR)
 		current_SpawnPoint.SPAWN();

@@ -20,6 +20,7 @@ public class Mob_wpPlayer_TRIG : MonoBehaviour
 			if(GetComponent<AudioSource>() && !GetComponent<AudioSource>().isPlaying)
 			GetComponent<AudioSource>().Play();
 
+			subtitles_text.text = current_text;
 			// Subtitles clear four seconds after entry, and again if this object is destroyed.
 			Invoke("Text_OFF",4f);
 		}

@@ -25,7 +25,8 @@ public class TankPhisController : MonoBehaviour
         float turn = Input.GetAxis("Horizontal_" + _TankPlayer.player_ID);
         float move = Input.GetAxis("Vertical_" + _TankPlayer.player_ID);
         transform.Rotate(0, turn * rotation_speed * Time.deltaTime, 0);
-        playerRigidbody.velocity = transform.forward * move * move_speed + otherDirection;
+        // вертикальную скорость (падение) оставляем телу
+        playerRigidbody.velocity = transform.forward * move * move_speed + otherDirection + Vector3.up * playerRigidbody.velocity.y;
         otherDirection = Vector3.Lerp(otherDirection, Vector3.zero, otherDirection_fade * Time.deltaTime);
 
         // звук двигателя, пока танк едет

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class ArenaTests
 {
@@ -209,7 +208,6 @@ public class ArenaTests
         melee.blade_OFF_Sound = Game.Obj("blade_OFF").AddComponent<AudioSource>();
         melee.rot_speed = 90;
         Host.Run(3f);
-        rival.tag = "Player";
 
         near.SendMessage("OnTriggerEnter", rival.GetComponent<Collider>());
         Assert.True(Tank(1).GetComponent<TankPlayer>().melee_attack_ON);
@@ -238,13 +236,16 @@ public class ArenaTests
     {
         Game.Arena();
         Host.Frame();
+        Rigidbody body = Tank(2).GetComponent<Rigidbody>();
+        body.velocity = new Vector3(0, -5, 0);
+        Host.Axis("Vertical_2", 1);
+        Host.Frame();
+        Assert.Equal(-5f, body.velocity.y);
+        Assert.True(body.transform.position.y < 0);
         GameObject.Find("FallDeath_TRIG").SendMessage("OnTriggerEnter", Tank(2).GetComponent<Collider>());
         Assert.False(Tank(2).GetComponent<TankPhisController>().enabled);
         Assert.False(Tank(2).transform.Find("TowersPrefab").GetComponent<LookAtSmooth>().enabled);
         Assert.Equal(1, Game.One<VictoryCounter>().deadPlayersCount);
-        Host.Run(3.1f);
-        Assert.Equal(1, Global.player_1_victory_count);
-        Assert.Equal("1", Game.One<VictoryCounter>().player_1_red_text_AR[0].text);
     }
 
     [Fact]

@@ -2,7 +2,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class MobTests
 {
@@ -87,7 +86,6 @@ public class MobTests
         GameObject guide = Game.Obj("wpPlayer_TRIG", parent: mob.gameObject);
         Mob_wpPlayer_TRIG follow = guide.AddComponent<Mob_wpPlayer_TRIG>();
         follow.subtitles_text = Game.Obj("subtitles").AddComponent<UnityEngine.UI.Text>();
-        follow.subtitles_text.text = "Follow me.";
         WP_TRIG trigger = waypoints[0].gameObject.AddComponent<WP_TRIG>();
         trigger.wp_AR = waypoints;
         mob_newTarget_TRIG byName = Game.Obj("newTarget").AddComponent<mob_newTarget_TRIG>();
@@ -103,6 +101,7 @@ public class MobTests
 
         guide.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
         Assert.Same(waypoints[1], mob.target);
+        Assert.Equal("Follow me.", follow.subtitles_text.text);
         Host.Run(4.05f);
         Assert.Equal("", follow.subtitles_text.text);
 
@@ -178,6 +177,8 @@ public class MobTests
         Host.Prefab(mobPrefab);
         MobSpawnSystem system = Game.Obj("MobSpawnSystem").AddComponent<MobSpawnSystem>();
         system.spawn_ON = true;
+        system.random_mobs_MIN = 6;
+        system.random_mobs_MAX = 7;
         system.mobs_AR = new[] { mobPrefab };
         system._MobSpawnSystem_TRIG_AR = Enumerable.Range(0, 2).Select(i =>
         {
@@ -190,19 +191,30 @@ public class MobTests
         Host.Frame();
         system._MobSpawnSystem_TRIG_AR[1].gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
 
+        int Alive() => Object.FindObjectsOfType<Mob_AI>().Length;
+        void Kill(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Object.Destroy(Object.FindObjectsOfType<Mob_AI>()[0].gameObject);
+                Host.Frame();
+                system.AddToMobCounter();
+            }
+        }
         Host.Run(6.1f);
-        Mob_AI[] wave = Object.FindObjectsOfType<Mob_AI>();
-        Assert.InRange(wave.Length, 4, 7);
-        Assert.Equal(wave.Length, system.all_mobs_quantity);
+        Assert.Equal(6, Alive());
+        Assert.Equal(6, system.all_mobs_quantity);
         Assert.Equal(0, system.points_mobs_quantity_AR[1]);
 
-        for (int i = 0; i < wave.Length - 3; i++)
-        {
-            Object.Destroy(wave[i].gameObject);
-            Host.Frame();
-            system.AddToMobCounter();
-        }
-        Assert.InRange(Object.FindObjectsOfType<Mob_AI>().Length, 7, 10);
+        Kill(2);
+        Assert.Equal(4, Alive());
+        Kill(1);
+        Assert.Equal(9, Alive());
+        Host.Run(2.1f);
+        Kill(2);
+        Assert.Equal(7, Alive());
+        Kill(1);
+        Assert.Equal(12, Alive());
         Assert.Equal(0, PlayerPrefs.GetInt("difficulty"));
         Host.Run(600f, 1f);
         Assert.Equal(1, PlayerPrefs.GetInt("difficulty"));
