@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine's components that src/ calls: they keep and give back their values
 // (sound, animation, lights, cameras, renderers, particles, curves, the navigation agent). Nothing
-// is heard or drawn. Not Unity's code.
+// is heard or drawn.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -115,11 +115,7 @@ namespace UnityEngine.AI
         Vector3? destination;
         public float speed = 3.5f;
 
-        public bool SetDestination(Vector3 target)
-        {
-            destination = target;
-            return true;
-        }
+        public void SetDestination(Vector3 target) => destination = target;
 
         internal void Move()
         {

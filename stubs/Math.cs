@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine: the maths types that src/ calls (Vector3, Quaternion, Mathf, Random,
-// LayerMask, Color), computed for real with System.Numerics. Not Unity's code.
+// LayerMask, Color), computed for real with System.Numerics.
 using System;
 using SN = System.Numerics;
 
@@ -39,30 +39,21 @@ namespace UnityEngine
         public static float Dot(Vector3 a, Vector3 b) => SN.Vector3.Dot(a.N, b.N);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp(t, 0, 1);
 
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+        internal static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
             Vector3 d = target - current;
             float dist = d.magnitude;
             return dist <= maxDistanceDelta || dist == 0 ? target : current + d / dist * maxDistanceDelta;
         }
 
-        // A critically damped spring toward target (Game Programming Gems 4, 1.10).
+        // An exponential approach: 95% of the way to target is covered within smoothTime;
+        // currentVelocity is this step's change per second.
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
         {
             float dt = Time.deltaTime;
             if (dt <= 0) return current;
-            float omega = 2f / Math.Max(0.0001f, smoothTime);
-            float x = omega * dt;
-            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-            Vector3 change = current - target;
-            Vector3 temp = (currentVelocity + omega * change) * dt;
-            currentVelocity = (currentVelocity - omega * temp) * exp;
-            Vector3 output = target + (change + temp) * exp;
-            if (Dot(target - current, output - target) > 0)
-            {
-                output = target;
-                currentVelocity = zero;
-            }
+            Vector3 output = target + (current - target) * MathF.Exp(-3f * dt / Math.Max(smoothTime, 0.0001f));
+            currentVelocity = (output - current) / dt;
             return output;
         }
     }
@@ -81,7 +72,7 @@ namespace UnityEngine
 
         // Unity's order: about z, then x, then y.
         public static Quaternion Euler(float x, float y, float z) => From(SN.Quaternion.CreateFromYawPitchRoll(y * Rad, x * Rad, z * Rad));
-        public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+        internal static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
         public Vector3 eulerAngles
         {
@@ -96,11 +87,10 @@ namespace UnityEngine
         }
         static float Wrap(float a) => (a % 360f + 360f) % 360f;
 
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        public static Quaternion LookRotation(Vector3 forward)
         {
             SN.Vector3 zAxis = SN.Vector3.Normalize(forward.N);
-            SN.Vector3 xAxis = SN.Vector3.Cross(upwards.N, zAxis);
+            SN.Vector3 xAxis = SN.Vector3.Cross(SN.Vector3.UnitY, zAxis);
             if (xAxis.LengthSquared() < 1e-10f) xAxis = SN.Vector3.Cross(new SN.Vector3(0, 0, -1), zAxis);
             xAxis = SN.Vector3.Normalize(xAxis);
             SN.Vector3 yAxis = SN.Vector3.Cross(zAxis, xAxis);
@@ -158,9 +148,8 @@ namespace UnityEngine
     public static class Random
     {
         static readonly System.Random random = new System.Random();
-        // The upper bound is excluded for ints and included for floats, as in Unity.
+        // The upper bound is excluded, as in Unity for ints.
         public static int Range(int min, int max) => min >= max ? min : random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     public struct LayerMask

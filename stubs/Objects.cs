@@ -1,5 +1,4 @@
 // Stand-in of the Unity engine: objects, components, behaviours and transforms as src/ calls them.
-// Written from the callers in src/ and ../shared/ENGINE.md, not from Unity's code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -55,7 +54,7 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
@@ -107,7 +106,6 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
         internal Component Copy() => (Component)MemberwiseClone();
@@ -140,7 +138,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1));
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == this);
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -159,9 +156,7 @@ namespace UnityEngine
         internal int frame;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }

@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine's physics: every enabled collider is a sphere at its object's
 // position with a radius of half its largest scale; rigidbodies move by their velocity. Contacts
-// are not simulated: the host sends them with SendMessage. Not Unity's code.
+// are not simulated: the host sends them with SendMessage.
 using System;
 using System.Linq;
 
@@ -21,23 +21,20 @@ namespace UnityEngine
             Vector3 d = transform.position - (explosionPosition - Vector3.up * upwardsModifier);
             float distance = d.magnitude;
             if (distance > explosionRadius) return;
-            velocity += d.normalized * explosionForce * (1 - distance / explosionRadius) * Time.fixedDeltaTime;
+            velocity += d.normalized * explosionForce * (1 - distance / explosionRadius) * Time.deltaTime;
         }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform => collider.transform;
     }
 
     /// <summary>What OnCollisionEnter/Stay/Exit receive; the host makes it from the other collider.</summary>
     public class Collision
     {
         public Collision(Collider other) { collider = other; }
-        public Collider collider { get; }
+        internal Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
     }
@@ -62,7 +59,7 @@ namespace UnityEngine
                 float t = -b - MathF.Sqrt(b * b - q);
                 if (t < 0 || t > best) continue;
                 best = t;
-                hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }

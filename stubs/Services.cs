@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine's services that src/ calls: time, input, saved preferences, the
-// application, logging, resources, scenes, and Unity's ad service. Not Unity's code.
+// application, logging, resources, scenes, and Unity's ad service.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,13 +12,12 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime => 0.02f;
         public static float timeScale { get; set; } = 1f;
     }
 
     public enum KeyCode { Alpha0, Alpha1, Alpha2, Alpha8, Alpha9, Escape, F9, K, L, M, U, X }
 
-    /// <summary>Keys and axes are pressed and set by the host (Host.Press, Release, Axis).</summary>
+    /// <summary>Keys and axes are pressed and set by the host (Host.Press, Axis).</summary>
     public static class Input
     {
         internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
@@ -29,7 +28,7 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float value) ? value : 0f;
     }
 
-    /// <summary>Int, float and string keys; Save writes them to a file that the next run reads back.</summary>
+    /// <summary>Int and float keys; Save writes them to a file that the next run reads back.</summary>
     public static class PlayerPrefs
     {
         static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
@@ -44,38 +43,38 @@ namespace UnityEngine
             foreach (string[] p in File.ReadAllLines(file).Select(l => l.Split('\t')).Where(p => p.Length == 3))
             {
                 string key = Uri.UnescapeDataString(p[1]), value = Uri.UnescapeDataString(p[2]);
-                values[key] = p[0] == "i" ? int.Parse(value, CultureInfo.InvariantCulture)
-                    : p[0] == "f" ? float.Parse(value, CultureInfo.InvariantCulture) : (object)value;
+                values[key] = p[0] == "i" ? int.Parse(value, CultureInfo.InvariantCulture) : (object)float.Parse(value, CultureInfo.InvariantCulture);
             }
         }
 
         public static void Save() => File.WriteAllLines(file, values.Select(kv =>
-            (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(kv.Key) + "\t" +
+            (kv.Value is int ? "i" : "f") + "\t" + Uri.EscapeDataString(kv.Key) + "\t" +
             Uri.EscapeDataString(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));
 
-        static T Get<T>(string key, T defaultValue) => values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
-        public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
-        public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
+        // A key stored as the other type gives 0, as in Unity.
+        static T Get<T>(string key) => values.TryGetValue(key, out object v) && v is T t ? t : default;
+        public static int GetInt(string key) => Get<int>(key);
+        public static float GetFloat(string key) => Get<float>(key);
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
-        public static void SetString(string key, string value) => values[key] = value;
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() => values.Clear();
     }
 
-    public enum SystemLanguage { ChineseSimplified, English, French, German, Japanese, Korean, Portuguese, Russian, Spanish, Unknown }
+    public enum SystemLanguage { ChineseSimplified, ChineseTraditional, English, French, German, Japanese, Korean, Portuguese, Russian, Spanish, Unknown }
 
     public static class Application
     {
-        // From the machine's culture.
+        // From the machine's culture; Chinese in traditional script is ChineseTraditional.
         public static SystemLanguage systemLanguage => CultureInfo.CurrentUICulture.TwoLetterISOLanguageName switch
         {
-            "zh" => SystemLanguage.ChineseSimplified, "en" => SystemLanguage.English, "fr" => SystemLanguage.French,
+            "zh" => Traditional(CultureInfo.CurrentUICulture) ? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified, "en" => SystemLanguage.English, "fr" => SystemLanguage.French,
             "de" => SystemLanguage.German, "ja" => SystemLanguage.Japanese, "ko" => SystemLanguage.Korean,
             "pt" => SystemLanguage.Portuguese, "ru" => SystemLanguage.Russian, "es" => SystemLanguage.Spanish,
             _ => SystemLanguage.Unknown
         };
+
+        static bool Traditional(CultureInfo c) => c.Name.Contains("Hant") || c.Name is "zh-TW" or "zh-HK" or "zh-MO";
 
         public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
         public static void Quit() => Console.WriteLine("Application.Quit");
@@ -83,7 +82,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
+        internal static void Log(object message) => Console.WriteLine(message);
         public static void Break() => Console.WriteLine("Debug.Break: the editor would pause here");
     }
 

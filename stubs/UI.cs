@@ -1,5 +1,4 @@
 // Stand-in of UnityEngine.UI as src/ calls it: the widgets keep their values; nothing is drawn.
-// Not Unity's code.
 namespace UnityEngine
 {
     public class Font : Object

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
@@ -43,9 +42,7 @@ static class Game
     }
 
     public static T One<T>() where T : Object => Object.FindObjectsOfType<T>().Single();
-    public static T Part<T>(string root, string path) => GameObject.Find(root).transform.Find(path).GetComponent<T>();
-    public static T Field<T>(object script, string name) =>
-        (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
+    public static GameObject Part(string root, string path) => GameObject.Find(root).transform.Find(path).gameObject;
 
     public static string Output(Action action)
     {

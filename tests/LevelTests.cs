@@ -3,25 +3,22 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class LevelTests
 {
-    static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null) => Game.Obj(name, tag, parent);
-
     // A first-person level: the player, a mob that belches at it, and the death trigger.
     static void MobLevel()
     {
-        GameObject player = Obj("Player", "Player");
+        GameObject player = Game.Obj("Player", "Player");
         player.transform.position = new Vector3(0, 0, 4);
         player.AddComponent<TankPhisController>().enabled = false;
-        GameObject mob = Obj("Mob", "mob");
+        GameObject mob = Game.Obj("Mob", "mob");
         mob.AddComponent<NavMeshAgent>();
         Mob_AI ai = mob.AddComponent<Mob_AI>();
         ai.wp_AR = new Transform[1];
         ai.attack_force = 2;
-        Obj("belch", parent: mob).AddComponent<Belch_attack>();
-        Obj("death_player_TRIG").AddComponent<DeathPlayer_TRIG>();
+        Game.Obj("belch", parent: mob).AddComponent<Belch_attack>();
+        Game.Obj("death_player_TRIG").AddComponent<DeathPlayer_TRIG>();
     }
 
     [Fact]

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class LookTests
 {
@@ -115,16 +114,17 @@ public class LookTests
         DontDestroyOnLoad_OBJ.objTransform = null;
         void Level()
         {
-            GameObject loading = Game.Obj("loading");
-            Game.Obj("Loading_OBJ").AddComponent<DontDestroyOnLoad_OBJ>().loadingPrefab = loading;
+            GameObject keeper = Game.Obj("Loading_OBJ");
+            keeper.AddComponent<DontDestroyOnLoad_OBJ>().loadingPrefab = Game.Obj("loading", parent: keeper);
         }
         Host.Scene(2, Level);
         Host.Scene(3, Level);
         Game.Load(2);
         DontDestroyOnLoad_OBJ kept = Game.One<DontDestroyOnLoad_OBJ>();
+        kept.loadingPrefab.SetActive(true);
         Game.Load(3);
         Assert.Same(kept, Game.One<DontDestroyOnLoad_OBJ>());
-        Assert.False(kept.loadingPrefab);
+        Assert.True(kept.loadingPrefab && !kept.loadingPrefab.activeSelf);
         Game.Load(0);
         Assert.False(kept);
     }

@@ -24,12 +24,12 @@ public class MenuTests
 
         Assert.Equal(1, PlayerPrefs.GetInt("Language"));
         Assert.Equal(0.7f, PlayerPrefs.GetFloat("music"));
-        Assert.Equal(1f, Game.Part<Slider>(Menu, "Options_prefabs/sound_slider").value);
-        Assert.Equal("100", Game.Part<Text>(Menu, "Options_prefabs/soundHandleText").text);
-        Assert.Equal(0.7f, Game.Part<Slider>(Menu, "Options_prefabs/music_slider").value);
-        Assert.Equal("70", Game.Part<Text>(Menu, "Options_prefabs/musicHandleText").text);
-        Assert.Equal(1, Game.Part<Dropdown>(Menu, "Options_prefabs/language_dropdown").value);
-        Assert.Equal("Играть", Game.Part<Text>(Menu, "play_text").text);
+        Assert.Equal(1f, Game.Part(Menu, "Options_prefabs/sound_slider").GetComponent<Slider>().value);
+        Assert.Equal("100", Game.Part(Menu, "Options_prefabs/soundHandleText").GetComponent<Text>().text);
+        Assert.Equal(0.7f, Game.Part(Menu, "Options_prefabs/music_slider").GetComponent<Slider>().value);
+        Assert.Equal("70", Game.Part(Menu, "Options_prefabs/musicHandleText").GetComponent<Text>().text);
+        Assert.Equal(1, Game.Part(Menu, "Options_prefabs/language_dropdown").GetComponent<Dropdown>().value);
+        Assert.Equal("Играть", Game.Part(Menu, "play_text").GetComponent<Text>().text);
         Assert.Equal(0.7f, Game.One<Music>().GetComponent<AudioSource>().volume);
 
         Game.Load(0);
@@ -43,12 +43,11 @@ public class MenuTests
         Game.Load(0);
         Host.Run(1.1f);
         Assert.Equal(1, PlayerPrefs.GetInt("Language"));
-        Assert.Equal("25", Game.Part<Text>(Menu, "Options_prefabs/soundHandleText").text);
+        Assert.Equal("25", Game.Part(Menu, "Options_prefabs/soundHandleText").GetComponent<Text>().text);
         Assert.Equal(0.25f, AudioListener.volume);
     }
 
     static StartMenu menu;
-    static GameObject Part(string path) => GameObject.Find(Menu).transform.Find(path).gameObject;
 
     static void Open()
     {
@@ -69,12 +68,12 @@ public class MenuTests
 
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("sound"));
         Assert.Equal(0.5f, AudioListener.volume);
-        Assert.Equal("50", Part("Options_prefabs/soundHandleText").GetComponent<Text>().text);
+        Assert.Equal("50", Game.Part(Menu, "Options_prefabs/soundHandleText").GetComponent<Text>().text);
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("music"));
         Assert.Equal(0.3f, Game.One<Music>().GetComponent<AudioSource>().volume);
-        Assert.Equal("30", Part("Options_prefabs/musicHandleText").GetComponent<Text>().text);
+        Assert.Equal("30", Game.Part(Menu, "Options_prefabs/musicHandleText").GetComponent<Text>().text);
         Assert.Equal(3, PlayerPrefs.GetInt("Language"));
-        Assert.Equal("Démarrer le jeu", Part("play_text").GetComponent<Text>().text);
+        Assert.Equal("Démarrer le jeu", Game.Part(Menu, "play_text").GetComponent<Text>().text);
         Assert.Equal(2, PlayerPrefs.GetInt("difficulty"));
     }
 
@@ -84,7 +83,7 @@ public class MenuTests
         Open();
         GameObject[] tanks = menu.tanks_AR;
         menu.Button_Play();
-        Assert.True(Part("Tank_buttons").activeSelf);
+        Assert.True(Game.Part(Menu, "Tank_buttons").activeSelf);
         Assert.Equal(new[] { true, true, true, false, false, false }, tanks.Select(t => t.activeSelf));
         Assert.All(menu.tank_button_images_AR, i => Assert.Equal(menu.tank_button_color_RED, i.color));
 
@@ -95,12 +94,12 @@ public class MenuTests
 
         menu.Button_Tank(2);
         Assert.Equal(5, Global.player_2_tank_ID);
-        Assert.True(Part("Location_buttons").activeSelf);
-        Assert.False(Part("Tank_buttons").activeSelf);
+        Assert.True(Game.Part(Menu, "Location_buttons").activeSelf);
+        Assert.False(Game.Part(Menu, "Tank_buttons").activeSelf);
         Assert.All(tanks, t => Assert.False(t.activeSelf));
 
         menu.Button_Location(1);
-        Assert.True(Part("Loading_prefab").activeSelf);
+        Assert.True(Game.Part(Menu, "Loading_prefab").activeSelf);
         Host.Frame();
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal("Tank_1(Clone)", GameObject.FindWithTag("Player_1").name);
@@ -112,18 +111,18 @@ public class MenuTests
     {
         Open();
         menu.Button_Options();
-        Assert.True(Part("Options_prefabs").activeSelf);
+        Assert.True(Game.Part(Menu, "Options_prefabs").activeSelf);
         menu.Button_Developer();
-        Assert.True(Part("Developer_prefab").activeSelf);
-        Assert.False(Part("Options_prefabs").activeSelf);
+        Assert.True(Game.Part(Menu, "Developer_prefab").activeSelf);
+        Assert.False(Game.Part(Menu, "Options_prefabs").activeSelf);
 
         menu.Button_Play();
         menu.Button_Tank(2);
         Host.Press(KeyCode.Escape);
         Host.Frame();
         Assert.Equal(0, Global.player_1_tank_ID);
-        Assert.False(Part("Developer_prefab").activeSelf);
-        Assert.False(Part("Tank_buttons").activeSelf);
+        Assert.False(Game.Part(Menu, "Developer_prefab").activeSelf);
+        Assert.False(Game.Part(Menu, "Tank_buttons").activeSelf);
         Assert.All(menu.tanks_AR, t => Assert.False(t.activeSelf));
         menu.Button_Tank(1);
         Assert.Equal(0, Global.player_1_tank_ID);
@@ -147,7 +146,7 @@ public class MenuTests
             "https://youtube.example/gamestudio", "http://gamestudio.example/" })
             Assert.Contains("OpenURL: " + url + "\n", opened);
 
-        GameObject bay = Part("BAY/bay_button");
+        GameObject bay = Game.Part(Menu, "BAY/bay_button");
         Assert.False(bay.activeSelf);
         Host.Run(2f);
         Assert.True(bay.activeSelf);
