@@ -23,7 +23,7 @@ public class LookAt_WithLimiter : MonoBehaviour {
         }
         else
         {
-            Quaternion current_rot = Quaternion.RotateTowards(transform.localRotation, Quaternion.LookRotation(target.position - transform.localPosition), speed);
+            Quaternion current_rot = Quaternion.RotateTowards(transform.localRotation, Quaternion.LookRotation((transform.parent ? transform.parent.InverseTransformPoint(target.position) : target.position) - transform.localPosition), speed);
             // Clamps the raw quaternion x and y components, not angles, and zeroes z. With the
             // default limits of 0.4 on both sides, x and y are pinned to 0.4.
             transform.localRotation = new Quaternion(Mathf.Clamp(current_rot.x, x_MIN, x_MAX), Mathf.Clamp(current_rot.y, y_MIN, y_MAX), 0, current_rot.w);

@@ -20,9 +20,13 @@ public class MobVisionTRIG : MonoBehaviour
 		
 	/// <summary>
 	/// LOST and SEES make the mob react only when visibility changes, not on every physics step.
+	/// Only the player inside the vision trigger is looked for.
 	/// </summary>
-	void OnTriggerStay()
+	void OnTriggerStay(Collider col)
 	{
+		if(col.gameObject.tag != "Player")
+		return;
+
 		if(LOST && !Physics.Linecast(_Mob_AI.visionPoint.transform.position,target.position,~_Mob_AI.visionTrig_LayerMask))
 		{
 			LOST = false;
@@ -47,11 +51,11 @@ public class MobVisionTRIG : MonoBehaviour
 
 
 	/// <summary>
-	/// Leaving the vision trigger re-arms detection only if the mob had seen the player.
+	/// The player leaving the vision trigger re-arms detection only if the mob had seen the player.
 	/// </summary>
-	void OnTriggerExit()
+	void OnTriggerExit(Collider col)
 	{
-		if(_Mob_AI.sees_player)
+		if(col.gameObject.tag == "Player" && _Mob_AI.sees_player)
 		{
 			LOST = true;
 			SEES = false;

@@ -122,7 +122,8 @@ public class StartMenu : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // The menu's fields are set only after Start's one-second delay.
+        if (Input.GetKeyDown(KeyCode.Escape) && buttonsSound)
         {
             Button_Back();
         }

@@ -177,10 +177,10 @@ public class VictoryCounter : MonoBehaviour
 
     private void ShowAd()
     {
-        // Readiness is checked for the rewardedVideo placement.
+        // Readiness is checked for the rewardedVideo placement, which is the one shown.
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            Advertisement.Show();
+            Advertisement.Show("rewardedVideo");
         }
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class WP_TRIG : MonoBehaviour
 {
@@ -38,7 +39,7 @@ public class WP_TRIG : MonoBehaviour
 			if(current_Mob_AI.delay_on_WP_TRIG)
 			{
 				current_Mob_AI.agent.speed = 0f;
-				Invoke("Delay",current_Mob_AI.delay_on_WP_TRIG_time);
+				StartCoroutine(Delay(current_Mob_AI,last_mob_speed,random_wp_ID));
 			}else
 			current_Mob_AI.target = wp_AR[random_wp_ID];
 		}
@@ -46,11 +47,12 @@ public class WP_TRIG : MonoBehaviour
 
 
 	/// <summary>
-	/// The fields are shared, so a second mob arriving during the delay overwrites the first one's
-	/// state.
+	/// Each mob's wait keeps its own mob, speed and waypoint, so a second mob arriving during the
+	/// delay does not overwrite the first one's.
 	/// </summary>
-	void Delay()
+	IEnumerator Delay(Mob_AI current_Mob_AI, float last_mob_speed, int random_wp_ID)
 	{
+		yield return new WaitForSeconds(current_Mob_AI.delay_on_WP_TRIG_time);
 		if(current_Mob_AI && !current_Mob_AI.sees_player)
 		{
 			current_Mob_AI.agent.speed = last_mob_speed;

@@ -215,16 +215,19 @@ namespace UnityEngine
             get => parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition);
             set
             {
-                if (parentTransform == null) { localPosition = value; return; }
-                Vector3 s = parentTransform.lossyScale;
-                Vector3 p = Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
-                localPosition = new Vector3(p.x / s.x, p.y / s.y, p.z / s.z);
+                localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
             }
         }
         Vector3 TransformPoint(Vector3 p)
         {
             Vector3 s = lossyScale;
             return position + rotation * new Vector3(p.x * s.x, p.y * s.y, p.z * s.z);
+        }
+        public Vector3 InverseTransformPoint(Vector3 point)
+        {
+            Vector3 s = lossyScale;
+            Vector3 p = Quaternion.Inverse(rotation) * (point - position);
+            return new Vector3(p.x / s.x, p.y / s.y, p.z / s.z);
         }
 
         public Quaternion rotation

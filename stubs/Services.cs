@@ -127,6 +127,6 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static bool IsReady(string placementId) => true;
-        public static void Show() => Console.WriteLine("Advertisement shown");
+        public static void Show(string placementId) => Console.WriteLine("Advertisement shown");
     }
 }

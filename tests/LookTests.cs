@@ -175,6 +175,12 @@ public class LookTests
         look.X_freeze = true;
         look.target = Game.Obj("target").transform;
         look.target.position = new Vector3(5, 5, 5);
+        GameObject head = Game.Obj("head");
+        LookAt_WithLimiter eye = Game.Obj("eye", parent: head).AddComponent<LookAt_WithLimiter>();
+        eye.x_MIN = eye.y_MIN = -1;
+        eye.target = look.target;
+        head.transform.position = new Vector3(5, 5, 0);
+        head.transform.eulerAngles = new Vector3(0, 90, 0);
 
         var shown8 = new List<Texture>();
         var shown5 = new List<Texture>();
@@ -189,6 +195,7 @@ public class LookTests
         Assert.Equal(frames.Concat(frames.Take(2)), shown8.Take(10));
         Assert.Equal(new[] { 0, 1, 2, 4, 0, 1, 2, 4, 0, 1 }.Select(i => frames[i]), shown5.Take(10));
         Assert.Equal(new Vector3(0, 45, 0), look.transform.eulerAngles);
+        Assert.Equal(Vector3.forward, eye.transform.forward);
     }
 
     [Fact]

@@ -58,7 +58,9 @@ public class MobTests
         waypoints[0].gameObject.SendMessage("OnTriggerEnter", mob.GetComponent<Collider>());
         Assert.Same(waypoints[1], mob.target);
 
-        vision.SendMessage("OnTriggerStay");
+        vision.SendMessage("OnTriggerStay", near.GetComponent<Collider>());
+        Assert.False(mob.sees_player);
+        vision.SendMessage("OnTriggerStay", player.GetComponent<Collider>());
         Assert.True(mob.sees_player && near.sees_player);
         Assert.Same(player.transform, mob.target);
         Assert.Equal(5f, mob.agent.speed);
@@ -67,7 +69,7 @@ public class MobTests
 
         Collider wall = Game.Obj("wall").AddComponent<Collider>();
         wall.transform.position = (mob.visionPoint.transform.position + player.transform.position) / 2;
-        vision.SendMessage("OnTriggerStay");
+        vision.SendMessage("OnTriggerStay", player.GetComponent<Collider>());
         Host.Run(0.9f);
         Assert.True(mob.sees_player);
         Host.Run(0.2f);
@@ -80,9 +82,9 @@ public class MobTests
     public void WaypointTriggers_RetargetHaltAndAlertMobsAndIgnoreOthers()
     {
         Level();
-        Mob_AI mob = Mob("mob", Vector3.zero);
-        mob.delay_on_WP_TRIG = true;
-        mob.delay_on_WP_TRIG_time = 1;
+        Mob_AI mob = Mob("mob", Vector3.zero), second = Mob("second", Vector3.zero);
+        mob.delay_on_WP_TRIG = second.delay_on_WP_TRIG = true;
+        mob.delay_on_WP_TRIG_time = second.delay_on_WP_TRIG_time = 1;
         GameObject guide = Game.Obj("wpPlayer_TRIG", parent: mob.gameObject);
         Mob_wpPlayer_TRIG follow = guide.AddComponent<Mob_wpPlayer_TRIG>();
         follow.subtitles_text = Game.Obj("subtitles").AddComponent<UnityEngine.UI.Text>();
@@ -94,9 +96,10 @@ public class MobTests
         Host.Frame();
 
         waypoints[0].gameObject.SendMessage("OnTriggerEnter", mob.GetComponent<Collider>());
+        waypoints[0].gameObject.SendMessage("OnTriggerEnter", second.GetComponent<Collider>());
         Assert.Equal(0f, mob.agent.speed);
         Host.Run(1.05f);
-        Assert.Same(waypoints[1], mob.target);
+        Assert.All(new[] { mob, second }, m => Assert.Same(waypoints[1], m.target));
         Assert.Equal(1f, mob.agent.speed);
 
         guide.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
