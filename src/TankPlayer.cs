@@ -32,10 +32,10 @@ public class TankPlayer : MonoBehaviour
     private VictoryCounter _VictoryCounter;
 	void Start ()
 	{
-        shoot_ray_point = transform.Find("TowersPrefab/shoot_ray_point").GetComponent<Transform>();
+        shoot_ray_point = transform.Find("TowersPrefab/shoot_ray_point");
         _RocketsWeapon = weapons_AR[0].GetComponent<RocketsWeapon>();
         player_2 = GameObject.FindWithTag("Player_2");
-        _PhisController_2 = player_2.GetComponent<TankPhisController>(); ;
+        _PhisController_2 = player_2.GetComponent<TankPhisController>();
         player_1 = GameObject.FindWithTag("Player_1");
         _PhisController_1 = player_1.GetComponent<TankPhisController>();
         col = GetComponent<Collider>();
@@ -46,8 +46,8 @@ public class TankPlayer : MonoBehaviour
 	{
         // The ray follows the shoot point's forward axis for up to 500 units. Only layers in
         // layerMask are tested, so anything on those layers in between blocks the shot.
-        Vector3 down = shoot_ray_point.TransformDirection(Vector3.forward);
-        if (Physics.Raycast(shoot_ray_point.position, down, out hit, 500, layerMask))
+        Vector3 forward = shoot_ray_point.TransformDirection(Vector3.forward);
+        if (Physics.Raycast(shoot_ray_point.position, forward, out hit, 500, layerMask))
         {
             if (hit.collider.tag == "Player_1" || hit.collider.tag == "Player_2")
             {
