@@ -23,8 +23,7 @@ public class Music : MonoBehaviour
 		current_audioSource = GetComponent<AudioSource>();
 
 		// The first track is random, and after it tracks play in order and wrap around.
-		int i = Random.Range(0,tracks_AR.Length);
-		currentTrack_ID = i;
+		currentTrack_ID = Random.Range(0,tracks_AR.Length);
 
 		currentTrack_time = tracks_AR[currentTrack_ID].length;
 		current_audioSource.clip = tracks_AR[currentTrack_ID];
