@@ -54,7 +54,7 @@ public class VictoryCounter : MonoBehaviour
         // the count reaches 2 and RoundEnd starts a new round without awarding a win.
         if (deadPlayersCount == 1)
         {
-            Invoke("RoundEnd", 3);
+            Invoke("RoundEnd", roundEndTime);
         }
         // Both tanks' weapon animators are stopped once either tank dies.
         foreach (GameObject weapon in _TankPlayer_1.weapons_AR)
