@@ -40,12 +40,12 @@ public class Translator : MonoBehaviour
     /// <summary>
     /// Static, so the choice outlives scene loads; it starts at 0, the first row.
     /// </summary>
-    static int LaungageId;
+    static int LanguageId;
 
     /// <summary>
     /// Static list survives scene changes; only OnDestroy removes entries.
     /// </summary>
-    private static List<TranslatableText> listId = new List<TranslatableText>();
+    private static List<TranslatableText> texts = new List<TranslatableText>();
 
     /// <summary>
     /// Every row must hold the same 25 entries in the same ID order, since a column is one text for
@@ -391,32 +391,32 @@ public class Translator : MonoBehaviour
     {
         // id must be 0-8 (nine rows); a larger value throws IndexOutOfRangeException on the next
         // lookup.
-        LaungageId = id;
+        LanguageId = id;
         UpdateTexts();
     }
 
     public static string GetText(int textKey)
     {
         // textKey must be 0-24.
-        return LineText[LaungageId, textKey];
+        return LineText[LanguageId, textKey];
     }
 
     public static void Add(TranslatableText idtext)
     {
-        listId.Add(idtext);
+        texts.Add(idtext);
     }
 
     public static void Delete(TranslatableText idtext)
     {
-        listId.Remove(idtext);
+        texts.Remove(idtext);
     }
 
     public static void UpdateTexts()
     {
-        for (int i = 0; i < listId.Count; i++)
+        for (int i = 0; i < texts.Count; i++)
         {
             // A textID outside 0-24 throws here and stops the rest of the list from updating.
-            listId[i].UIText.text = LineText[LaungageId, listId[i].textID];
+            texts[i].UIText.text = LineText[LanguageId, texts[i].textID];
         }
     }
 }
